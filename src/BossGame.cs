@@ -69,7 +69,7 @@ public class BossGame : MonoBehaviour {
 		ctnWrong.SetActive (true);
 		yield return new WaitForSeconds (penaltyTime);
 		prepareGame (clAmount,appearStep);
-		StartCoroutine(takeAppear());
+		callShow();
 	}
 
 }

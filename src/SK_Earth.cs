@@ -143,6 +143,7 @@ public class SK_Earth : MonoBehaviour
             counting = false;
             loaderControl.uiTxt.text = string.Empty;
             loaderControl.uiDisplay.SetActive(false);
+            loaderControl.containSkill.SetActive(true);
             loaderControl.hasJustUsed();
         }
     }

@@ -67,6 +67,7 @@ public class SK_Water : MonoBehaviour
             loaderControl.uiTxt.text = string.Empty;
             loaderControl.uiDisplay.SetActive(false);
             myWater.SetActive(false);
+            loaderControl.containSkill.SetActive(true);
             loaderControl.hasJustUsed();
         }
     }

@@ -73,6 +73,7 @@ public class SK_Wood : MonoBehaviour
             loaderControl.uiDisplay.SetActive(false);
             GameControl gc = spawn.gControl;
             gc.imInvicible = false;
+            loaderControl.containSkill.SetActive(true);
             loaderControl.hasJustUsed();
         }
     }
