@@ -17,11 +17,11 @@ public class Gesture {
 	// Scores run from 0 to 1; under its floor a stroke matches nothing.
 	const float pathFloor = 0.8f, protractorFloor = 0.75f;
 
-	public string Name;
+	readonly string name;
 	Vector2[] points;
 
 	public Gesture(List<Vector2> points, string name) {
-		Name = name;
+		this.name = name;
 		// A tap, or a stroke of fewer than two distinct points, is no gesture.
 		if (points.FindIndex(p => p.x != points[0].x || p.y != points[0].y) < 0) {
 			return;
@@ -39,7 +39,7 @@ public class Gesture {
 			float score = useProtractor ? ProtractorScore(t.points) : PathScore(t.points);
 			if (score > bestScore) {
 				bestScore = score;
-				bestName = t.Name;
+				bestName = t.name;
 			}
 		}
 		if (bestScore < (useProtractor ? protractorFloor : pathFloor)) {

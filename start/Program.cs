@@ -113,9 +113,13 @@ public static class Shell
 		foreach (Component c in g.components)
 		{
 			if (c is Text t && t.text != "") seen.Add("\"" + t.text + "\"");
-			if (c is Image i && i.sprite) seen.Add("sprite " + i.sprite.name);
-			if (c is Image k && (k.color.r != 1 || k.color.g != 1 || k.color.b != 1 || k.color.a != 1))
-				seen.Add(string.Format(CultureInfo.InvariantCulture, "colour {0:0.##},{1:0.##},{2:0.##},{3:0.##}", k.color.r, k.color.g, k.color.b, k.color.a));
+			if (c is Image i)
+			{
+				if (i.sprite) seen.Add("sprite " + i.sprite.name);
+				Color k = i.color;
+				if (k.r != 1 || k.g != 1 || k.b != 1 || k.a != 1)
+					seen.Add(string.Format(CultureInfo.InvariantCulture, "colour {0:0.##},{1:0.##},{2:0.##},{3:0.##}", k.r, k.g, k.b, k.a));
+			}
 			if (c is SpriteRenderer s && s.sprite) seen.Add("sprite " + s.sprite.name);
 			if (c is Animation a && a.clip != null) seen.Add("anim " + a.clip);
 			if (c is AudioSource au && au.isPlaying) seen.Add("playing " + au.clip.name);
