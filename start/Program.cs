@@ -92,18 +92,6 @@ public static class Shell
 		if (!any && !Engine.Quitting) Engine.Step();
 	}
 
-	public static GameObject Find(string name)
-	{
-		Stack<GameObject> todo = new Stack<GameObject>(Engine.Roots());
-		while (todo.Count > 0)
-		{
-			GameObject g = todo.Pop();
-			if (g.name == name) return g;
-			foreach (Transform c in g.transform.children) todo.Push(c.gameObject);
-		}
-		return null;
-	}
-
 	// An active object and what a player sees on it.
 	static void Print(GameObject g, int depth)
 	{

@@ -21,8 +21,20 @@ public class GameTests
 	}
 
 	static void Do(params string[] lines) { foreach (string line in lines) Shell.Run(line); }
-	static T Get<T>(string name) { return Shell.Find(name).GetComponent<T>(); }
-	static bool Shown(string name) { GameObject g = Shell.Find(name); return g != null && g.Active; }
+	static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+	static bool Shown(string name) { GameObject g = Find(name); return g != null && g.Active; }
+
+	static GameObject Find(string name)
+	{
+		Stack<GameObject> todo = new Stack<GameObject>(Engine.Roots());
+		while (todo.Count > 0)
+		{
+			GameObject g = todo.Pop();
+			if (g.name == name) return g;
+			foreach (Transform c in g.transform.children) todo.Push(c.gameObject);
+		}
+		return null;
+	}
 	static string Scene() { return Engine.SceneNames[Engine.Current]; }
 	static GameControl Game() { return Get<GameControl>("GameControl"); }
 	static List<ZControl> Killable(ZSpawn s) { return s.currentZombie.Select(z => z.GetComponent<ZControl>()).Where(z => z.iCanDie).ToList(); }
