@@ -86,11 +86,11 @@ namespace UnityEngine
 		public void Stop() { startedAt = -1; }
 	}
 
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool isTrigger;
-		internal virtual Vector3 centre { get { return transform.position; } }
-		internal virtual Vector3 half { get { return new Vector3(0, 0, 0); } }
+		internal abstract Vector3 centre { get; }
+		internal abstract Vector3 half { get; }
 	}
 
 	public class BoxCollider : Collider

@@ -3,7 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -76,13 +76,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			bool found = false;
-			foreach (Component c in components.ToArray())
-			{
-				MethodInfo m = c is MonoBehaviour ? Engine.Method(c.GetType(), methodName) : null;
-				if (m == null) continue;
-				found = true;
-				m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
-			}
+			foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray())
+				found |= Engine.Call(m, methodName, value);
 			if (!found) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 	}
