@@ -193,7 +193,7 @@ public static class Scenes
 		spawn.theBoss = Obj("Boss", null, false);
 		spawn.theBoss.transform.position = new Vector3(0, 0, -10);
 		Box(spawn.theBoss, new Vector3(0, 1.5f, 0), new Vector3(1.2f, 3, 1.2f));
-		spawn.theBoss.AddComponent<Animation>();
+		spawn.theBoss.AddComponent<Animation>().Play(CommonStats.anim_burrowUp);
 		ZBoss boss = spawn.theBoss.AddComponent<ZBoss>();
 		boss.myTexture = Skins("boss");
 		boss.myBodyRender = Obj("Body", spawn.theBoss).AddComponent<Renderer>();

@@ -275,6 +275,8 @@ public class GameTests
 		}
 		Do("wait 0.6");
 		Assert.Equal("WAVE 2", Get<Text>("WaveText").text);
+		Do("wait 2.5");
+		Assert.All(spawn.currentZombie, z => Assert.Equal(CommonStats.anim_burrowUp, z.GetComponent<Animation>().clip));
 	}
 
 	[Fact]

@@ -50,9 +50,10 @@ namespace UnityEngine
 		public float speed = 1, time, length = 1;
 	}
 
+	// Like Unity's legacy Animation, the clip the scene gave it plays again each time its object becomes active.
 	public class Animation : Component
 	{
-		internal string clip;
+		internal string clip, first;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name]
@@ -64,7 +65,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play(string name) { clip = name; return true; }
+		public bool Play(string name) { if (Engine.loading) first = name; clip = name; return true; }
 		public void CrossFade(string name) { clip = name; }
 		public bool IsPlaying(string name) { return clip == name; }
 		internal override void Cloned() { states = new Dictionary<string, AnimationState>(); }
