@@ -55,7 +55,7 @@ namespace UnityEngine
 		public static void Quit() { Engine.Quitting = true; }
 	}
 
-	// Kept in the file that Engine.PrefsPath names; with no path, in memory only.
+	// Kept in the file that Engine.Begin is given; with no path, in memory only.
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, int> values = new Dictionary<string, int>();
