@@ -25,7 +25,7 @@ public class AudioFX
 
          while (audioSource.volume < 1f) 
          {
-             audioSource.volume += startVolume * Time.deltaTime / FadeTime;
+             audioSource.volume += (1f - startVolume) * Time.deltaTime / FadeTime;
              yield return null;
          }      
      }   

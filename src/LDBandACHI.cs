@@ -31,6 +31,7 @@ public class LDBandACHI : MonoBehaviour {
 					if(postScoreRetry <= 3){
 						postScoreToLeaderBoard(theScoreToPost, ldbID);
 					} else {
+						postScoreRetry = 0;
 					}
 				}});
 		} else {
@@ -102,6 +103,7 @@ public class LDBandACHI : MonoBehaviour {
 					if(postScoreRetry <= 3){
 						unlockAchievement(achiCode);
 					} else {
+						postScoreRetry = 0;
 					}
 				}});
 		} else {

@@ -125,6 +125,7 @@ public class SK_Earth : MonoBehaviour
         theFX.transform.position = new Vector3(pff.x, 0, pff.z);
         theFX.SetActive(true);
         theZom.GetComponent<ZControl>().iCanDie = false;
+        killedThisTime++;
         Animation anim = theZom.GetComponent<Animation>();
         anim.CrossFade(jumpAnim);
         yield return new WaitForSeconds(jumDura);
@@ -132,7 +133,6 @@ public class SK_Earth : MonoBehaviour
         yield return new WaitForSeconds(CommonStats.duraFall[1] * 3);
         theZom.SetActive(false);        
         spawn.aZombieKilled(theZom);
-        killedThisTime++;
     }
 
     //special

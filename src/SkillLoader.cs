@@ -126,7 +126,8 @@ public class SkillLoader : MonoBehaviour {
 	
 	public void onResume()
 	{
-		// Moves the ready time back by the length of the pause.
+		// Moves the refill's start and ready times back by the length of the pause.
+		startCountTime += CommonStats.pausedTime;
 		nextFullTime += CommonStats.pausedTime;
 		if(skillHaveTime == true){
 			mySkillOBJ.SendMessage("onResume");

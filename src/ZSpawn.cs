@@ -92,6 +92,11 @@ public class ZSpawn : MonoBehaviour {
                     float delayBetween = Random.Range(CommonStats.delayBetween[0],CommonStats.delayBetween[1]);
                     yield return new WaitForSeconds(delayBetween);
                 }
+                else
+                {
+                    aliveInWave--;
+                    checkWave();
+                }
             }
         }
         else

@@ -5,6 +5,8 @@ using System.Collections;
 public class buttonClickEff : MonoBehaviour
 {
 
+    private Hashtable oriScale = new Hashtable();
+
     public buttonClickEff()
     {
     }
@@ -17,6 +19,11 @@ public class buttonClickEff : MonoBehaviour
     IEnumerator scaleEff(GameObject bt, float dura)
     {
         Vector3 ori = new Vector3(bt.transform.localScale.x, bt.transform.localScale.y, bt.transform.localScale.z);
+        if (oriScale.ContainsKey(bt))
+        {
+            ori = (Vector3)oriScale[bt];
+        }
+        oriScale[bt] = ori;
         Vector3 tg = new Vector3(ori.x * 1.2f, ori.y * 1.2f, ori.z);
         float time1 = (0.6f * dura);
         float time2 = (0.4f * dura);

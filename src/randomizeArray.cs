@@ -25,7 +25,7 @@ public class randomizeArray : MonoBehaviour
         int[] arrayToShuffle = oriArray;
         for (int s = arrayToShuffle.Length - 1; s > 0; s--)
         {
-            int randomIndex = UnityEngine.Random.Range(0, s);
+            int randomIndex = UnityEngine.Random.Range(0, s + 1);
 
             var temp = arrayToShuffle[s];
             arrayToShuffle[s] = arrayToShuffle[randomIndex];
@@ -39,7 +39,7 @@ public class randomizeArray : MonoBehaviour
         string[] arrayToShuffle = oriArray;
         for (int s = arrayToShuffle.Length - 1; s > 0; s--)
         {
-            int randomIndex = UnityEngine.Random.Range(0, s);
+            int randomIndex = UnityEngine.Random.Range(0, s + 1);
 
             var temp = arrayToShuffle[s];
             arrayToShuffle[s] = arrayToShuffle[randomIndex];
@@ -65,7 +65,7 @@ public class randomizeArray : MonoBehaviour
         ArrayList arrToShuffle = theArr;
         for (int s = arrToShuffle.Count - 1; s > 0; s--)
         {
-            int randomIndex = UnityEngine.Random.Range(0, s);
+            int randomIndex = UnityEngine.Random.Range(0, s + 1);
 
             var temp = (int)arrToShuffle[s];
             arrToShuffle[s] = arrToShuffle[randomIndex];

@@ -280,6 +280,23 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AWaveLargerThanBothPoolsStillEndsWhenItsZombiesDie()
+	{
+		ZSpawn spawn = Play();
+		Game().imInvicible = true;
+		// 61 to 63 zombies, more than the 30 male and 30 female ones pooled.
+		waveCount.SetValue(spawn, 118);
+		Do("wait 80");
+		for (int i = 0; i < 40 && spawn.currentZombie.Count > 0; i++)
+		{
+			Kill(spawn);
+			Do("wait 0.2");
+		}
+		Do("wait 0.6");
+		Assert.Equal("WAVE 120", Get<Text>("WaveText").text);
+	}
+
+	[Fact]
 	public void FireKillsUpToFiveZombies()
 	{
 		ZSpawn spawn = Play("Fire", "Wood", 1);

@@ -22,6 +22,7 @@ public class HelperTests
 	public void RandomizeArrayShufflesIntsStringsAndArrayLists()
 	{
 		randomizeArray r = Scene(() => new GameObject("R").AddComponent<randomizeArray>());
+		UnityEngine.Random.InitState(1);
 		Assert.Equal(new[] { 0, 1, 2, 3, 4 }, r.creatAnSimpleIntArray(5));
 		int[] ints = r.shuffleInt(r.creatAnSimpleIntArray(8));
 		Assert.Equal(Enumerable.Range(0, 8), ints.OrderBy(i => i));
@@ -34,6 +35,15 @@ public class HelperTests
 		ArrayList mixed = r.shuffleArrayList(r.creatSimpleArrayListInt(6));
 		Assert.Equal(Enumerable.Range(0, 6), mixed.Cast<int>().OrderBy(i => i));
 		Assert.NotEqual(Enumerable.Range(0, 6), mixed.Cast<int>());
+		// Each of the six orders of three comes out, the given one too.
+		System.Collections.Generic.HashSet<string> orders = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 200; i++)
+		{
+			orders.Add("int " + string.Join(",", r.shuffleInt(new[] { 0, 1, 2 })));
+			orders.Add("string " + string.Join(",", r.shuffleStringArray(new[] { "0", "1", "2" })));
+			orders.Add("list " + string.Join(",", r.shuffleArrayList(r.creatSimpleArrayListInt(3)).ToArray()));
+		}
+		Assert.Equal(18, orders.Count);
 	}
 
 	[Fact]
