@@ -69,6 +69,17 @@ public class GameTests
 
 	static void Kill(ZSpawn spawn) { foreach (ZControl z in Killable(spawn)) Draw(z.myID); }
 
+	// Kills the wave's zombies as they come, then waits out the half second before the next wave.
+	static void ClearWave(ZSpawn spawn)
+	{
+		for (int i = 0; i < 40 && spawn.currentZombie.Count > 0; i++)
+		{
+			Kill(spawn);
+			Do("wait 0.2");
+		}
+		Do("wait 0.6");
+	}
+
 	static void Hits(int n) { for (int i = 0; i < n; i++) Game().onHit(); }
 
 	static readonly FieldInfo waveCount = typeof(ZSpawn).GetField("waveCount", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -268,12 +279,7 @@ public class GameTests
 			Do("wait 0.5");
 		}
 		Assert.NotEqual("WAVE 2", Get<Text>("WaveText").text);
-		for (int i = 0; i < 40 && spawn.currentZombie.Count > 0; i++)
-		{
-			Kill(spawn);
-			Do("wait 0.2");
-		}
-		Do("wait 0.6");
+		ClearWave(spawn);
 		Assert.Equal("WAVE 2", Get<Text>("WaveText").text);
 		Do("wait 2.5");
 		Assert.All(spawn.currentZombie, z => Assert.Equal(CommonStats.anim_burrowUp, z.GetComponent<Animation>().clip));
@@ -287,12 +293,7 @@ public class GameTests
 		// 61 to 63 zombies, more than the 30 male and 30 female ones pooled.
 		waveCount.SetValue(spawn, 118);
 		Do("wait 80");
-		for (int i = 0; i < 40 && spawn.currentZombie.Count > 0; i++)
-		{
-			Kill(spawn);
-			Do("wait 0.2");
-		}
-		Do("wait 0.6");
+		ClearWave(spawn);
 		Assert.Equal("WAVE 120", Get<Text>("WaveText").text);
 	}
 
