@@ -9,10 +9,6 @@ public class MoveOBJMouse : MonoBehaviour
 	Vector3 screenPoint;  
 	Vector3 offset;
 
-	public MoveOBJMouse()
-	{		
-	}
-
 	void OnMouseDown()  
 	{         
 		moving = true;

@@ -7,10 +7,6 @@ public class buttonClickEff : MonoBehaviour
 
     private Hashtable oriScale = new Hashtable();
 
-    public buttonClickEff()
-    {
-    }
-
     public void clickScaleEff(GameObject theButton, float duration)
     {
         StartCoroutine(scaleEff(theButton, duration));

@@ -5,10 +5,6 @@ using System;
 public class randomizeArray : MonoBehaviour
 {
 
-    public randomizeArray()
-    {
-    }
-
     public int[] creatAnSimpleIntArray(int theLength)
     {
         int[] anArray = new int[theLength];

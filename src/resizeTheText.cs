@@ -3,10 +3,6 @@ using System;
 
 public class resizeTheText : MonoBehaviour
 {
-    public resizeTheText()
-    {
-    }
-
     public string ResolveTextSize(string input, int lineLength)
     {
 
