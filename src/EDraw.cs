@@ -36,8 +36,7 @@ public class EDraw: MonoBehaviour {
 				if(nameGesture.Equals(nameOfGes))	{
 					XmlNodeList pointList = gestureList[i].ChildNodes;
 					for (int j = 0; j < pointList.Count; j++) {
-						Vector2 newPoint;
-						newPoint = new Vector2();
+						Vector2 newPoint = new Vector2();
 						newPoint.x = (float) Convert.ToDouble(((XmlElement)pointList [j]).Attributes.GetNamedItem ("x").Value);
 						newPoint.y = (float) Convert.ToDouble(((XmlElement)pointList [j]).Attributes.GetNamedItem ("y").Value);
 						points.Add(newPoint);
@@ -65,8 +64,6 @@ public class EDraw: MonoBehaviour {
 
 	Vector3 WorldCoordinateForGesturePoint(Vector3 gesturePoint)
 	{
-		Vector3 position=new Vector3(gesturePoint.x,gesturePoint.y,gesturePoint.z);
-		Vector3 worldPoint=Camera.main.ScreenToWorldPoint(position);
-		return worldPoint;
+		return Camera.main.ScreenToWorldPoint(gesturePoint);
 	}
 }

@@ -7,9 +7,7 @@ public static class FileTools
 {
 	public static string Read(string path)
 	{
-		string readContents = string.Empty;
-		readContents = File.ReadAllText(path);
-	    return readContents;
+		return File.ReadAllText(path);
 	}
 
 	public static void Write(string path, string contents)

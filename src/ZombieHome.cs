@@ -39,7 +39,7 @@ public class ZombieHome : MonoBehaviour
             {
                 anim.CrossFade(idleAnim);
                 int thirdRun = Random.Range(3, 6);
-                nextActionTime = Time.time + idleDura * (float)thirdRun;
+                nextActionTime = Time.time + idleDura * thirdRun;
                 zState = myState.Idle;
             }
         }
@@ -55,8 +55,8 @@ public class ZombieHome : MonoBehaviour
     void takeSomeAction()
     {
         int theIndex = Random.Range(0, aAnim.Length);
-        theNextAnim = (string)aAnim.GetValue(theIndex);
-        nextActionTime = Time.time + (float)aDura.GetValue(theIndex);
+        theNextAnim = aAnim[theIndex];
+        nextActionTime = Time.time + aDura[theIndex];
         anim.CrossFade(theNextAnim);
         zState = myState.SomeAction;
     }

@@ -14,7 +14,7 @@ public class buttonClickEff : MonoBehaviour
 
     IEnumerator scaleEff(GameObject bt, float dura)
     {
-        Vector3 ori = new Vector3(bt.transform.localScale.x, bt.transform.localScale.y, bt.transform.localScale.z);
+        Vector3 ori = bt.transform.localScale;
         if (oriScale.ContainsKey(bt))
         {
             ori = (Vector3)oriScale[bt];
