@@ -103,7 +103,7 @@ public class HomeControl : MonoBehaviour {
 		_BTGroup.SetActive (false);
 		MySettings.howAndPlay = false;
 		_Loading.SetActive (true);
-		Application.LoadLevel ("HowTo");
+		Application.LoadLevel (scnHow);
 	}
 
 	public void clickStartGame(){

@@ -71,7 +71,7 @@ public class ZBoss : MonoBehaviour {
 		// Walking at mySpeed, it needs that long to reach z -1.5.
 		float posTranslate = (colorDelay + tAnsT) * mySpeed;
 		
-		transform.position = new Vector3(0, transform.position.y, -1.5f - posTranslate);
+		transform.position = new Vector3(0, transform.position.y, CommonStats.attackPosi - posTranslate);
 		myMove = new Vector3(0,0,mySpeed);
 		theNextAnim = "shamble";
 		
