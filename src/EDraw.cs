@@ -27,9 +27,9 @@ public class EDraw: MonoBehaviour {
 	}
 
 	void loadThePoint(){
-		var url = Resources.Load<TextAsset>("numbers").text;
+		var xmlText = Resources.Load<TextAsset>("numbers").text;
 			XmlDocument xmlDoc = new XmlDocument ();
-			xmlDoc.LoadXml (url);
+			xmlDoc.LoadXml (xmlText);
 			XmlNodeList gestureList = xmlDoc.GetElementsByTagName ("gesture");
 			for (int i=0; i<gestureList.Count; i++) {
 				string nameGesture = ((XmlElement)gestureList [i]).Attributes.GetNamedItem ("name").Value;

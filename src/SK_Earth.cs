@@ -121,8 +121,8 @@ public class SK_Earth : MonoBehaviour
         theZom.GetComponent<ZControl>().zState = ZControl.myState.Idle;
         //fx
         GameObject theFX = CFX_SpawnSystem.GetNextObject(sfx, false);
-        Vector3 pff = theZom.transform.position;
-        theFX.transform.position = new Vector3(pff.x, 0, pff.z);
+        Vector3 zPosi = theZom.transform.position;
+        theFX.transform.position = new Vector3(zPosi.x, 0, zPosi.z);
         theFX.SetActive(true);
         theZom.GetComponent<ZControl>().iCanDie = false;
         killedThisTime++;

@@ -49,8 +49,8 @@ public class SK_Fire : MonoBehaviour
                 {
                     theZ.GetComponent<ZControl>().imHit();
                     GameObject theFX = CFX_SpawnSystem.GetNextObject(sfx, false);
-                    Vector3 pff = theZ.transform.position;
-                    theFX.transform.position = new Vector3(pff.x, 1f, pff.z);
+                    Vector3 zPosi = theZ.transform.position;
+                    theFX.transform.position = new Vector3(zPosi.x, 1f, zPosi.z);
                     theFX.SetActive(true);
                     spawn.aZombieKilled(theZ);
                     killedThisTime++;

@@ -7,11 +7,11 @@ public class SK_WaterPoison : MonoBehaviour
     public LDBandACHI ldb;
     private void OnTriggerEnter(Collider other)
     {
-        GameObject tex =other.gameObject;
-        if (tex.tag == zTag && tex.GetComponent<ZControl>().iCanDie)
+        GameObject theObj =other.gameObject;
+        if (theObj.tag == zTag && theObj.GetComponent<ZControl>().iCanDie)
         {
-            tex.GetComponent<ZControl>().imHit();
-            spawn.aZombieKilled(tex);
+            theObj.GetComponent<ZControl>().imHit();
+            spawn.aZombieKilled(theObj);
             checkUnlockAchi();
         }
     }

@@ -39,8 +39,8 @@ public class SkillLoader : MonoBehaviour {
 		imgBackFill = backFill.gameObject.GetComponent<Image>();
 		imgBackFill.color = new Color(1,1,1, 0.3f);
 		string loadCmd = "Skills/SK"+sid;
-		GameObject theBallLauncher = Resources.Load(loadCmd) as GameObject;
-		mySkillOBJ = Instantiate(theBallLauncher) as GameObject;
+		GameObject skillPrefab = Resources.Load(loadCmd) as GameObject;
+		mySkillOBJ = Instantiate(skillPrefab) as GameObject;
 		
 		mySkillOBJ.SendMessage("giveItToMe", GetComponent<SkillLoader>());
 	}

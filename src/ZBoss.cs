@@ -193,9 +193,9 @@ public class ZBoss : MonoBehaviour {
 		StartCoroutine(makeSomeNoise());
 		
 		anim.CrossFade(theNextAnim);
-		GameObject el = CFX_SpawnSystem.GetNextObject(dieEffect, false);
-		el.transform.position = new Vector3(transform.position.x, 1.5f, transform.position.z);
-		el.SetActive(true);
+		GameObject theFX = CFX_SpawnSystem.GetNextObject(dieEffect, false);
+		theFX.transform.position = new Vector3(transform.position.x, 1.5f, transform.position.z);
+		theFX.SetActive(true);
 	}
 
 	public void onResume()

@@ -157,12 +157,12 @@ public class ZSpawn : MonoBehaviour {
         if (neartZom.Count > 0)
         {            
             int closestZom = 100;
-            float furthest = -50;
+            float closestZ = -50;
             for (int j = 0; j < neartZom.Count; j++)
             {
-                if(neartZom[j].transform.position.z >= furthest && neartZom[j].GetComponent<ZControl>().iCanDie)
+                if(neartZom[j].transform.position.z >= closestZ && neartZom[j].GetComponent<ZControl>().iCanDie)
                 {
-                    furthest = neartZom[j].transform.position.z;
+                    closestZ = neartZom[j].transform.position.z;
                     closestZom = j;
                 }
             }

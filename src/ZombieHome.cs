@@ -38,8 +38,8 @@ public class ZombieHome : MonoBehaviour
             if (Time.time >= nextActionTime)
             {
                 anim.CrossFade(idleAnim);
-                int thirdRun = Random.Range(3, 6);
-                nextActionTime = Time.time + idleDura * thirdRun;
+                int idleLoops = Random.Range(3, 6);
+                nextActionTime = Time.time + idleDura * idleLoops;
                 zState = myState.Idle;
             }
         }
